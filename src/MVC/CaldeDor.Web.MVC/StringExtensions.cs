@@ -1,0 +1,10 @@
+namespace CaldeDor.Extensions
+{
+    public static class StringExtensions
+    {
+        public static bool IsNotNullOrEmpty(this string value)
+        {
+            return !string.IsNullOrEmpty(value);
+        }
+    }
+}
