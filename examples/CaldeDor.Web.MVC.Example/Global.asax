@@ -1,0 +1,1 @@
+<%@ Application Inherits="CaldeDor.Web.MVC.Example.MvcApplication" %>
