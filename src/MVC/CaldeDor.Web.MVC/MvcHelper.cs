@@ -1,4 +1,5 @@
 using System;
+using System.Configuration;
 using System.Globalization;
 using System.IO;
 using System.Web;
@@ -119,7 +120,7 @@ namespace CaldeDor.Web.MVC
         {
             var tagBuilder = new TagBuilder("form");
             var urlHelper = new UrlHelper(htmlHelper.ViewContext.RequestContext);
-            string protocol = htmlHelper.ViewContext.HttpContext.Request.IsLocal || !WebAppSettings.UseHttps(DraririxConfig.AppSettings) ? "http" : "https";
+            string protocol = htmlHelper.ViewContext.HttpContext.Request.IsLocal || !WebAppSettings.UseHttps(ConfigurationManager.AppSettings) ? "http" : "https";
             string url = urlHelper.Action(actionName, controllerName, htmlHelper.ViewContext.RouteData.Values, protocol);
             tagBuilder.MergeAttribute("action", url);
             tagBuilder.MergeAttribute("method", HtmlHelper.GetFormMethodString(FormMethod.Post), true);
