@@ -125,14 +125,12 @@ namespace CaldeDor.Web.MVC
             tagBuilder.MergeAttribute("action", url);
             tagBuilder.MergeAttribute("method", HtmlHelper.GetFormMethodString(FormMethod.Post), true);
             htmlHelper.ViewContext.Writer.Write(tagBuilder.ToString(TagRenderMode.StartTag));
-            var kMvcForm = new MvcForm(htmlHelper.ViewContext);
-            return kMvcForm;
+            return new MvcForm(htmlHelper.ViewContext);
         }
 
         public static string Copyright(int startYear, Type assemblyType, string companyName)
         {
-            DateTime dateNow = DateTime.Now;
-            int year = dateNow.Year;
+            int year = DateTime.Now.Year;
             string symbol = SpecialSymbols.CopyrightSign + SpecialSymbols.NBSP +
                 (year > startYear
                     ? startYear + "-" + year
