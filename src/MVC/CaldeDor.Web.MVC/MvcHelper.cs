@@ -131,12 +131,12 @@ namespace CaldeDor.Web.MVC
         public static string Copyright(int startYear, Type assemblyType, string companyName)
         {
             int year = DateTime.Now.Year;
-            string symbol = SpecialSymbols.CopyrightSign + SpecialSymbols.NBSP +
+            string copyright = SpecialSymbols.CopyrightSign + SpecialSymbols.NBSP +
                 (year > startYear
                     ? startYear + "-" + year
                     : startYear.ToString(CultureInfo.InvariantCulture)) + SpecialSymbols.NBSP + companyName;
             string version = "Version" + SpecialSymbols.NBSP + System.Reflection.Assembly.GetAssembly(assemblyType).GetName().Version;
-            return version + SpecialSymbols.NBSP + symbol;
+            return version + SpecialSymbols.NBSP + copyright;
 
         }
 
